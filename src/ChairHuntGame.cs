@@ -220,7 +220,7 @@ public class ChairHuntGame : MonoBehaviour
             TimeL.SetActive(false);
         }
 
-        else
+        else if (once == 0)
         {
             // Example: timer 75.4 gives minutes 1 and seconds 15, shown as "1:15".
             float minutes = Mathf.FloorToInt(timer / 60);

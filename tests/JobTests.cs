@@ -80,6 +80,7 @@ public class JobTests
         Assert.False(hunt.TimeL.activeSelf);
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(new[] { "GameOver" }, Sounds());
+        Assert.Equal("0:0", hunt.Timer.text);
         Scenes.Walk(hunt, hunt.Chairs[Target(hunt)]);
         Assert.Equal("Score: 0", hunt.Score.text);
     }
