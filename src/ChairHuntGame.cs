@@ -241,11 +241,11 @@ public class ChairHuntGame : MonoBehaviour
         Time.timeScale = 0;
     }
 
-    IEnumerator DeActivationRoutine()
+    IEnumerator DeActivationRoutine(GameObject info)
     {
         // The info panel stays up for 5 seconds of scaled game time.
         yield return new WaitForSeconds(5);
-        current_Info.SetActive(false);
+        info.SetActive(false);
     }
 
     private void OnTriggerEnter(Collider other)
@@ -274,11 +274,11 @@ public class ChairHuntGame : MonoBehaviour
                 return;
             }
             ChairsInfo[randomindex].SetActive(true);
-            // The panel is kept here before its list entry is removed, so the coroutine can still
-            // hide it.
+            // The panel is kept here before its list entry is removed, and handed to the coroutine
+            // that hides it, so a later find cannot change which panel it hides.
             current_Info = ChairsInfo[randomindex];
             
-            StartCoroutine(DeActivationRoutine());
+            StartCoroutine(DeActivationRoutine(current_Info));
             // This removal comes after the lookup on purpose. Removing earlier would shift the
             // list and show the wrong chair's info.
             ChairsInfo.RemoveAt(randomindex);

@@ -55,11 +55,18 @@ public class JobTests
         Assert.Same(hunt.Chair_Images[second], hunt.Chair_Sprite.sprite);
 
         Scenes.Walk(hunt, hunt.Chairs[first]);
-        Scenes.Wait(4.5f);
+        Scenes.Wait(2);
         Assert.Equal("Score: 10", hunt.Score.text);
-        Assert.Equal("3:5", hunt.Timer.text);
-        Assert.Equal(new[] { first }, Shown(hunt.Chair_Info));
+        Assert.Equal("3:8", hunt.Timer.text);
+
+        // Two finds within 5 seconds: each panel hides 5 seconds after it was shown.
+        Scenes.Walk(hunt, hunt.Chairs[second]);
+        Assert.Equal(new[] { first, second }.Order(), Shown(hunt.Chair_Info));
+        Scenes.Wait(2.5f);
+        Assert.Equal(new[] { first, second }.Order(), Shown(hunt.Chair_Info));
         Scenes.Wait(1);
+        Assert.Equal(new[] { second }, Shown(hunt.Chair_Info));
+        Scenes.Wait(2);
         Assert.Empty(Shown(hunt.Chair_Info));
     }
 
