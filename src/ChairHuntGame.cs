@@ -225,14 +225,14 @@ public class ChairHuntGame : MonoBehaviour
             // Example: timer 75.4 gives minutes 1 and seconds 15, shown as "1:15".
             float minutes = Mathf.FloorToInt(timer / 60);
             float seconds = Mathf.FloorToInt(timer - minutes * 60);
-            Timer.text = minutes + ":" + seconds;
+            Timer.text = minutes + ":" + seconds.ToString("00");
         }
 
         // The low-time warning appears during the last 10 seconds and is hidden again at game
         // over.
-        if(timer <= 10 && once == 0)
+        if(once == 0)
         {
-            TimeL.SetActive(true);
+            TimeL.SetActive(timer <= 10);
         }
     }
 
@@ -258,7 +258,7 @@ public class ChairHuntGame : MonoBehaviour
             timer = timer + 10;
             // Retagging the chair and its children stops it from scoring again and stops it from
             // matching any later target.
-            other.gameObject.tag = "used";
+            randomChair.tag = "used";
             foreach (Transform child in randomChair.transform)
             {
                 child.tag = "used";

@@ -31,7 +31,7 @@ public class JobTests
         Assert.Equal("Score: 0", hunt.Score.text);
         Assert.Same(hunt.Chair_Images[target], hunt.Chair_Sprite.sprite);
         Assert.Equal("target", hunt.Chairs[target].transform.Cast<Transform>().Single().tag);
-        Assert.Equal("3:0", hunt.Timer.text);
+        Assert.Equal("3:00", hunt.Timer.text);
         Scenes.Wait(0.5f);
         Assert.Equal("2:59", hunt.Timer.text);
     }
@@ -57,7 +57,7 @@ public class JobTests
         Scenes.Walk(hunt, hunt.Chairs[first]);
         Scenes.Wait(2);
         Assert.Equal("Score: 10", hunt.Score.text);
-        Assert.Equal("3:8", hunt.Timer.text);
+        Assert.Equal("3:08", hunt.Timer.text);
 
         // Two finds within 5 seconds: each panel hides 5 seconds after it was shown.
         Scenes.Walk(hunt, hunt.Chairs[second]);
@@ -68,6 +68,13 @@ public class JobTests
         Assert.Equal(new[] { second }, Shown(hunt.Chair_Info));
         Scenes.Wait(2);
         Assert.Empty(Shown(hunt.Chair_Info));
+
+        // Found through a child's collider, the whole chair is used and scores no more.
+        int third = Target(hunt);
+        var part = hunt.Chairs[third].transform.Cast<Transform>().Single().gameObject;
+        Engine.Walk(hunt.gameObject, part.AddComponent<Collider>());
+        Scenes.Walk(hunt, hunt.Chairs[third]);
+        Assert.Equal("Score: 30", hunt.Score.text);
     }
 
     [Fact]
@@ -87,7 +94,7 @@ public class JobTests
         Assert.False(hunt.TimeL.activeSelf);
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(new[] { "GameOver" }, Sounds());
-        Assert.Equal("0:0", hunt.Timer.text);
+        Assert.Equal("0:00", hunt.Timer.text);
         Scenes.Walk(hunt, hunt.Chairs[Target(hunt)]);
         Assert.Equal("Score: 0", hunt.Score.text);
     }
