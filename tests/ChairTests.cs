@@ -4,10 +4,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job, each in a scene built by the example. The engine's state is static, so all the
-/// tests stand in this one class and run in sequence.
+/// One test for each thing the scripts do, each in a scene built by the example. The engine's
+/// state is static, so all the tests stand in this one class and run in sequence.
 /// </summary>
-public class JobTests
+public class ChairTests
 {
     static ChairHuntGame StartHunt()
     {
